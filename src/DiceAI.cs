@@ -94,7 +94,7 @@ public class DiceAIBasic : DiceAI
     private int RerollTolerance(DicePlayer player, ScoreResult scoreResult)
     {
         var totalPoints = player.roundPoints + scoreResult.points;
-        if (totalPoints >= roundPointGoals[Random.Range(0, 2)])
+        if (totalPoints >= roundPointGoals[Random.Range(0, roundPointGoals.Length)])
         {
             return 4;
         }

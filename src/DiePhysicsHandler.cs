@@ -167,6 +167,11 @@ public class DiePhysicsHandler : MonoBehaviour
         GameController.main.audioSource.PlayOneShot(sndToPlay);
     }
 
+    void OnMouseDown()
+    {
+        GameController.main.DieClickHandler(this);
+    }
+
     void OnCollisionEnter(Collision collision)
     {
         float magnitude = collision.relativeVelocity.magnitude;

@@ -2,7 +2,6 @@
  * Keys that pick which screen layout, main menu or game board, a position applies to.
  */
 using UnityEngine;
-using UnityEngine.Rendering;
 
 public enum PositionKey
 {

@@ -13,6 +13,10 @@ public class MainMenuDie : MonoBehaviour {
         rb = GetComponent<Rigidbody>();
     }
 
+    void OnMouseDown() {
+        Hop();
+    }
+
     public void Hop() {
         float h = UnityEngine.Random.Range(-1f, 1f) * 0.5f;
         // The same h feeds x and z, so the drift is always diagonal; h = 0.5 gives a velocity
