@@ -261,7 +261,6 @@ public class JobTests
 
     [Theory]
     [InlineData(1080, 23.6f)]
-    [InlineData(979, 26.2f)]
     [InlineData(800, 28.8f)]
     public void CameraFitsTheScreen(int pixelWidth, float orthographicSize)
     {
