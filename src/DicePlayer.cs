@@ -251,9 +251,8 @@ public class DicePlayer : MonoBehaviour
     void MoveDiceOffTable(DiceSet diceSet) {
         foreach (DieData d in diceSet.dice) {
             DiePhysicsHandler die = diceGroup.diceObjects[d.index];
-            // Returns out of the whole loop at the first die already on the rail; later dice are
-            // not moved and the pickup sound is skipped.
-            if (die.state == DieState.TopRail) return;
+            // Dice already on the rail stay there.
+            if (die.state == DieState.TopRail) continue;
             // Human dice slide toward negative z, opponent dice toward positive z.
             float zTransform = die.playerType == PlayerType.Human ? -30f : 30f;
             StartCoroutine(die.Move(die.transform.position + new Vector3(0, 0, zTransform),

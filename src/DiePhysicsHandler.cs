@@ -185,19 +185,20 @@ public class DiePhysicsHandler : MonoBehaviour
     
     void OnTriggerEnter(Collider other) {
         if(other.gameObject.layer == LayerMask.NameToLayer(Constants.LAYERS.IN_BOUNDS)) {
-            StartCoroutine(FlagInBounds());
+            StartCoroutine("FlagInBounds");
         }
     }
 
     void OnTriggerExit(Collider other) {
         if (other.gameObject.layer == LayerMask.NameToLayer(Constants.LAYERS.IN_BOUNDS)) {
+            StopCoroutine("FlagInBounds");
             this.gameObject.layer = LayerMask.NameToLayer(Constants.LAYERS.DIE_OUT_OF_BOUNDS);
         }
     }
 
     IEnumerator FlagInBounds() {
         // A die must stay in the zone about half a second before it counts as in bounds; leaving
-        // before then still fires the flag later.
+        // before then stops the flag.
         yield return new WaitForSeconds(0.5f*Time.timeScale);
         this.gameObject.layer = LayerMask.NameToLayer(Constants.LAYERS.DIE_IN_BOUNDS);
     }

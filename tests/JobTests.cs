@@ -317,5 +317,16 @@ public class JobTests
             Assert.Equal(LayerMask.NameToLayer(Constants.LAYERS.DIE_IN_BOUNDS), die.gameObject.layer);
         }
         Assert.Equal(scene.human.diceGroup.diceObjects.Select(die => die.dieValue), scene.human.roll);
+
+        // Leaving the zone within half a second of entering it keeps the die out of bounds.
+        DiePhysicsHandler first = scene.human.diceGroup.diceObjects[0];
+        Vector3 inside = first.transform.position;
+        first.transform.position = new Vector3(60, 0.5f, 0);
+        Host.Step();
+        first.transform.position = inside;
+        Host.Step();
+        first.transform.position = new Vector3(60, 0.5f, 0);
+        for (int frame = 0; frame < 60; frame++) Host.Step();
+        Assert.Equal(LayerMask.NameToLayer(Constants.LAYERS.DIE_OUT_OF_BOUNDS), first.gameObject.layer);
     }
 }

@@ -8,6 +8,8 @@ namespace UnityEngine
     {
         readonly IEnumerator routine;
         internal Func<bool> waiting;
+        internal MonoBehaviour owner;
+        internal string methodName;
 
         internal Coroutine(IEnumerator routine)
         {

@@ -37,7 +37,8 @@ namespace UnityEngine
             }
             foreach (Coroutine coroutine in running)
             {
-                if (!coroutine.waiting() && !coroutine.Advance()) coroutines.Remove(coroutine);
+                // A routine stopped earlier in this frame does not run on.
+                if (coroutines.Contains(coroutine) && !coroutine.waiting() && !coroutine.Advance()) coroutines.Remove(coroutine);
             }
         }
 

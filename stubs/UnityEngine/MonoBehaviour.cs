@@ -7,11 +7,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         // Runs the routine up to its first yield now, and on once a frame after the Updates.
-        public void StartCoroutine(IEnumerator routine)
-        {
-            var coroutine = new Coroutine(routine);
-            if (coroutine.Advance()) Host.coroutines.Add(coroutine);
-        }
+        public void StartCoroutine(IEnumerator routine) => Run(new Coroutine(routine));
 
         public void StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 
@@ -19,7 +15,19 @@ namespace UnityEngine
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             object[] args = method.GetParameters().Length == 0 ? new object[0] : new[] { value };
-            StartCoroutine((IEnumerator)method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null));
+            var routine = (IEnumerator)method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
+            Run(new Coroutine(routine) { owner = this, methodName = methodName });
+        }
+
+        // Stops the routines that StartCoroutine(methodName) started on this script.
+        public void StopCoroutine(string methodName)
+        {
+            Host.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
+        }
+
+        void Run(Coroutine coroutine)
+        {
+            if (coroutine.Advance()) Host.coroutines.Add(coroutine);
         }
     }
 }
