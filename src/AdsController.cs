@@ -23,8 +23,8 @@ public static class AdsController
         {
             // With nothing stored, the count starts at gamesLeft. Ready calls read 4, 3, 2, 1 and
             // 0 in turn, and only the fifth one shows an ad.
-            int ggl = PlayerPrefs.GetInt("adGameCountdown", gamesLeft);
-            if (ggl <= 0)
+            int countdown = PlayerPrefs.GetInt("adGameCountdown", gamesLeft);
+            if (countdown <= 0)
             {
                 Advertisement.Show();
                 // Stores gamesLeft again after showing, so the cycle repeats.
@@ -33,8 +33,8 @@ public static class AdsController
             }
             else
             {
-                PlayerPrefs.SetInt("adGameCountdown", ggl - 1);
-                Debug.Log("gamesLeft down to " + (ggl - 1));
+                PlayerPrefs.SetInt("adGameCountdown", countdown - 1);
+                Debug.Log("gamesLeft down to " + (countdown - 1));
             }
         }
     }

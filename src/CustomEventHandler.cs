@@ -19,9 +19,9 @@ public class CustomEventHandler : MonoBehaviour
     {
         yield return null;
         Debug.Log("Game Won");
-        int gamedPlayed = PlayerPrefs.GetInt(PlayerPrefKeys.SinglePlayer.GAMES_PLAYED, 0);
+        int gamesPlayed = PlayerPrefs.GetInt(PlayerPrefKeys.SinglePlayer.GAMES_PLAYED, 0);
         int gamesWon = PlayerPrefs.GetInt(PlayerPrefKeys.SinglePlayer.GAMES_WON, 0);
-        PlayerPrefs.SetInt(PlayerPrefKeys.SinglePlayer.GAMES_PLAYED, gamedPlayed+1);
+        PlayerPrefs.SetInt(PlayerPrefKeys.SinglePlayer.GAMES_PLAYED, gamesPlayed+1);
         PlayerPrefs.SetInt(PlayerPrefKeys.SinglePlayer.GAMES_WON, gamesWon+1);
         // Save flushes to disk immediately so the counts survive a crash or forced quit.
         PlayerPrefs.Save();
@@ -34,8 +34,8 @@ public class CustomEventHandler : MonoBehaviour
     {
         yield return null;
         Debug.Log("Game Lost");
-        int gamedPlayed = PlayerPrefs.GetInt(PlayerPrefKeys.SinglePlayer.GAMES_PLAYED, 0);
-        PlayerPrefs.SetInt(PlayerPrefKeys.SinglePlayer.GAMES_PLAYED, gamedPlayed+1);
+        int gamesPlayed = PlayerPrefs.GetInt(PlayerPrefKeys.SinglePlayer.GAMES_PLAYED, 0);
+        PlayerPrefs.SetInt(PlayerPrefKeys.SinglePlayer.GAMES_PLAYED, gamesPlayed+1);
         PlayerPrefs.Save();
     }
 }

@@ -81,7 +81,7 @@ public class DicePlayer : MonoBehaviour
             locked[i] = false;
         }
 
-        // Reset TopRailDiceTransform to original
+        // Reset topRailPlacementTransform to its original position
         if (Vector3.zero.Equals(defaultTopRailStartPosition))
             defaultTopRailStartPosition = topRailPlacementTransform.position;
         topRailPlacementTransform.position = defaultTopRailStartPosition;

@@ -112,8 +112,8 @@ public static class DiceUtils {
                     // one group.
                     if (dieData.Count <= 2) {
                         points += 100*dieData.Count;
-                        foreach(DieData dataSet in dieData) {
-                            scoringGroups.Add(new DiceSet(new DieData[1] { dataSet }));
+                        foreach(DieData d in dieData) {
+                            scoringGroups.Add(new DiceSet(new DieData[1] { d }));
                         }
                     } else {
                         // Three of a kind is the base and each extra die doubles it: four 1s give
@@ -127,8 +127,8 @@ public static class DiceUtils {
                     // 1000.
                     if (dieData.Count <= 2) {
                         points += 50*dieData.Count;
-                        foreach(DieData dataSet in dieData) {
-                            scoringGroups.Add(new DiceSet(new DieData[1] { dataSet }));
+                        foreach(DieData d in dieData) {
+                            scoringGroups.Add(new DiceSet(new DieData[1] { d }));
                         }
                     } else {
                         points += Doubler(500, dieData.Count - 3);

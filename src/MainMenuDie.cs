@@ -18,15 +18,15 @@ public class MainMenuDie : MonoBehaviour {
     }
 
     public void Hop() {
-        float h = UnityEngine.Random.Range(-1f, 1f) * 0.5f;
-        // The same h feeds x and z, so the drift is always diagonal; h = 0.5 gives a velocity
+        float drift = UnityEngine.Random.Range(-1f, 1f) * 0.5f;
+        // The same drift feeds x and z, so it is always diagonal; drift = 0.5 gives a velocity
         // change of (2.5, 5, 2.5).
-        Vector3 v = Vector3.up + Vector3.right * h + Vector3.forward * h;
-        rb.AddForce(v * 5f, ForceMode.VelocityChange);
+        Vector3 hopVector = Vector3.up + Vector3.right * drift + Vector3.forward * drift;
+        rb.AddForce(hopVector * 5f, ForceMode.VelocityChange);
         rb.AddTorque(UnityEngine.Random.insideUnitSphere * 2f, ForceMode.VelocityChange);
 
         // play sound
-        int selSound = UnityEngine.Random.Range(0, sounds.Length);
-        GameController.main.audioSource.PlayOneShot(sounds[selSound]);
+        int clipIndex = UnityEngine.Random.Range(0, sounds.Length);
+        GameController.main.audioSource.PlayOneShot(sounds[clipIndex]);
     }
 }
