@@ -67,7 +67,6 @@ public class CameraController : MonoBehaviour
         // Arguments are reversed so narrower screens give a higher percent; ratio 0.56 or wider
         // gives 23.6, 0.46 or narrower gives 28.8, and 0.51 gives about 26.2.
         float percent = Mathf.InverseLerp(phoneMaxRatio, phoneMinRatio, screenRatio);
-        float outputSize = Mathf.Lerp(23.6f, 28.8f, percent);
-        return outputSize;
+        return Mathf.Lerp(23.6f, 28.8f, percent);
     }
 }

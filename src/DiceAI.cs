@@ -59,8 +59,7 @@ public class DiceAIBasic : DiceAI
                 {
                     var setScoreResult = DiceUtils.GetDiceSetScore(set, ScoreType.Potential);
                     var ptsPerDie = Mathf.CeilToInt(setScoreResult.points / set.dice.Count);
-                    var dScore = set.dice.Count;
-                    var value = ptsPerDie + dScore;
+                    var value = ptsPerDie + set.dice.Count;
                     if (set.dice.Count == 3 && set.dice[0].value == 2)
                     {
                         value -= 20;

@@ -126,7 +126,7 @@ public class DiceGroup : MonoBehaviour
 
     Quaternion AlignedRandomRotation()
     {
-        return Quaternion.Euler(degrees[Random.Range(0, 4)], degrees[Random.Range(0, 4)], degrees[Random.Range(0, 4)]);
+        return Quaternion.Euler(degrees[Random.Range(0, degrees.Length)], degrees[Random.Range(0, degrees.Length)], degrees[Random.Range(0, degrees.Length)]);
     }
 
     void ReportFinishedRoll() {

@@ -273,8 +273,7 @@ public class DicePlayer : MonoBehaviour
         // Only dice in the last scored roll are checked; with no roll yet nothing counts as
         // moving.
         if (lastScoreResult == null) return false;
-        bool anyDiceMoving = lastScoreResult.diceSet.dice.Any(d => { return diceGroup.diceObjects[d.index].state == DieState.Moving; });
-        return anyDiceMoving;
+        return lastScoreResult.diceSet.dice.Any(d => { return diceGroup.diceObjects[d.index].state == DieState.Moving; });
     }
 
     IEnumerator AnimateDiceToTopRail() {
