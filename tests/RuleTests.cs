@@ -1,5 +1,5 @@
 /*
- * The rules and branches that the jobs rest on, related cases grouped.
+ * The rules and branches that play rests on, related cases grouped.
  */
 using System.Linq;
 using UnityEngine;

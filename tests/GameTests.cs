@@ -1,12 +1,12 @@
 /*
- * One test a job of the game, each through the example's scene as a player would click it.
+ * One test for each thing a player does, through the example's scene as a player would click it.
  */
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-public class JobTests
+public class GameTests
 {
     [Theory]
     [InlineData(new[] { 1 }, 100, 100, 1)]
